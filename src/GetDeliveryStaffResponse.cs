@@ -6,7 +6,7 @@ namespace PubWShopFunc
     /// 商城查询配送员列表的响应参数
     /// </summary>
     [Serializable]
-    public class GetDeliveryStaffResponse
+    public class DeliveryStaffDTO
     {
         /// <summary>
         /// 自增ID

@@ -11,7 +11,7 @@ namespace PubWShopFunc
         public GetDiscountVoucherInfoByCardIdRequest(string shopid)
             : base(shopid, "getdiscountvoucherinfobycardid")
         {
-            // Replaces the type chosen by shop version, so every version, SHOP included, sends
+            // Replaces the type chosen by shop version, so every version, V25 included, sends
             // "1234".
             type = "1234";
             code = string.Format("{0:D5}", new Random(9999).Next());

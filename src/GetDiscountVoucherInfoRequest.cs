@@ -14,7 +14,7 @@ namespace PubWShopFunc
         }
 
         /// <summary>
-        /// Sets the voucher types by shop version: V30 and WXD get "1234", SHOP gets "12". Any
+        /// Sets the voucher types by shop version: V30 and WXD get "1234", V25 gets "12". Any
         /// other version leaves type null, which is sent as an empty value.
         /// </summary>
         public GetDiscountVoucherInfoRequest(string shopid, string operation)
@@ -25,7 +25,7 @@ namespace PubWShopFunc
             {
                 type = "1234";
             }
-            else if (shopVer == Config.ShopVersion.SHOP)
+            else if (shopVer == Config.ShopVersion.V25)
             {
                 type = "12";
             }

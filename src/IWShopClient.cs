@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PubWShopFunc.Common.Ext;
 using System.Net.Http;
 using PubWShopFunc.Common;
 using Newtonsoft.Json;

@@ -468,6 +468,20 @@ namespace PubWShopFunc
         }
 
         /// <summary>
+        /// 中奖机会实时下发
+        /// </summary>
+        public WShopResultDTO UpdateAwardVipNum(UpdateAwardVipNumBatchRequest request)
+        {
+            // The same real-time post as WShopMain.UpdateAwardNumberV3; its message is kept on
+            // success too.
+            var result = new WShopResultDTO();
+            string errorMsg = string.Empty;
+            result.success = WShopMain.UpdateAwardNumberV3(request, request.awards, ref errorMsg);
+            result.message = errorMsg;
+            return result;
+        }
+
+        /// <summary>
         /// 更新礼品订单发货状态
         /// </summary>
         public WShopResultDTO UpdateGiftOrderDeliverStatus(UpdateGiftOrderDeliverStatusRequest request)
@@ -743,6 +757,36 @@ namespace PubWShopFunc
             string msgstr = string.Empty;
             // No fields are checked locally, so any validation rests with the platform. The "0000"
             // rule decides success.
+            if (WShopMain.CommonRequest(request, out resp, out msgstr))
+            {
+                if (resp != null)
+                {
+                    result.message = resp.errorMessage + msgstr;
+                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.data = resp.data;
+                }
+            }
+            else
+            {
+                result.message = msgstr;
+            }
+
+            return result;
+        }
+        #endregion
+
+        #region 线上退款
+
+        /// <summary>
+        /// 线上退款
+        /// </summary>
+        public WShopResultDTO<List<PayRetDataDTO>> RefoundMoney(RefundMoneyRequest request)
+        {
+            var result = new WShopResultDTO<List<PayRetDataDTO>>();
+
+            var resp = new WShopResponseDTO<List<PayRetDataDTO>>();
+            string msgstr = string.Empty;
+            // The "0000" rule decides success, as in UpdateDadaOrder.
             if (WShopMain.CommonRequest(request, out resp, out msgstr))
             {
                 if (resp != null)

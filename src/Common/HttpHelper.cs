@@ -33,7 +33,7 @@ namespace PubWShopFunc.Common
         /// <param name="dic">Http请求头</param>
         /// <param name="timeout">超时时间</param>
         /// <returns></returns>
-        public static string Post(string url, string data, Dictionary<string, object> dic, int? timeout = null)
+        public static string Post(string url, string data, Dictionary<string, object> dic = null, int? timeout = null)
         {
             return Post(url, data, dic, CONTENT_TYPE_FORM, METHOD_POST, timeout);
         }

@@ -118,7 +118,7 @@ namespace PubWShopFunc.V3
                     // An empty token means the token fetch failed; err already holds its message.
                     return false;
                 }
-                bool isTrue = PubWShopFunc.V3.WShopMain.CommonRequest(request, out response,out err);
+                bool isTrue = PubWShopFunc.WShopMain.CommonRequest(request, out response,out err);
                 if(!isTrue) return false;
                     
                 if (response.code == 1000000)
@@ -169,7 +169,7 @@ namespace PubWShopFunc.V3
             }
             WShopResponse<GetAccessTokenResponse> response = new WShopResponse<GetAccessTokenResponse>();
             string err = string.Empty;
-            var isTrue = PubWShopFunc.V3.WShopMain.CommonRequest(request, out response,out err);
+            var isTrue = PubWShopFunc.WShopMain.CommonRequest(request, out response,out err);
             if (!isTrue)
             {
                 result.message = string.Format("获取授权码失败，请重试！{0}",err);
@@ -315,7 +315,7 @@ namespace PubWShopFunc.V3
             return result;
         }
 
-        public WShopResultDTO<string> GetPayCodeInfo(GetPayCodeInfoRequest request)
+        public WShopResultDTO<string> GetPayCodeInfo(Dto.GetPayCodeInfoRequest request)
         {
             var result = new WShopResultDTO<string>();
             // A successful call returns the member card number as the string data.

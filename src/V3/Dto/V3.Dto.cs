@@ -72,6 +72,63 @@ namespace PubWShopFunc.V3.Dto
 
 
 
+    /// <summary>
+    /// 3.0接口的响应，code为1000000时成功，2000001为令牌过期
+    /// </summary>
+    public class WShopResponse<T>
+    {
+        public int code { get; set; }
+        public string message { get; set; }
+        public T data { get; set; }
+    }
+
+    public class GetAccessTokenResponse
+    {
+        public string access_token { get; set; }
+    }
+
+    /// <summary>
+    /// The code travels in the query string, as in GetPayCodeInfoRequest.
+    /// </summary>
+    public class GetCouponListRequest : O2ORequest
+    {
+        public GetCouponListRequest() : base("/o2o/open/api/services/app/Coupon/GetCouponList") {}
+        public string code { get; set; }
+
+        public override string ToString()
+        {
+            List<string> kvList = new List<string>();
+            kvList.Add(string.Format("code={0}", code));
+            return string.Join("&", kvList);
+        }
+    }
+
+    public class GetAppIdRequest : O2ORequest
+    {
+        public GetAppIdRequest() : base("/o2o/open/api/services/app/JalvinoMallOpenOAuth/GetAppId") {}
+    }
+
+    public class ManageVipPlusRequest : O2ORequest
+    {
+        public ManageVipPlusRequest() : base("/o2o/open/api/services/app/MemberOnLine/ManageVipPlus")
+        {
+            Method = "POST";
+        }
+
+        /// <summary>
+        /// 会员id
+        /// </summary>
+        public string cardid { get; set; }
+
+        public override string BuildBody()
+        {
+            return JsonConvert.SerializeObject(new
+            {
+                cardid = this.cardid
+            });
+        }
+    }
+
     #region 优惠券查询接口返回Dto
 
     /// <summary>
@@ -121,6 +178,12 @@ namespace PubWShopFunc.V3.Dto
         public DYCertInfoDto douyin { get; set; }
         public int Id { get; set; }
     }
+
+    [Serializable]
+    public class DYCertInfoDto
+    {
+        public string certificate_id { get; set; }
+    }
     #endregion
 
     #region 退回卡券接口
@@ -160,6 +223,13 @@ namespace PubWShopFunc.V3.Dto
         public string cardno { get; set; }
         public string cardname { get; set; }
         public List<CouponInfoDto> coupon { get; set; }
+    }
+
+    [Serializable]
+    public class CouponInfoDto
+    {
+        public long id { get; set; }
+        public string coupon_code { get; set; }
     }
 
     /// <summary>
