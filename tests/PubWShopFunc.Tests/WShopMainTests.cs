@@ -1,9 +1,11 @@
+using System.Linq;
+using System.Net;
 using Xunit;
 
 namespace PubWShopFunc.Tests
 {
     /// <summary>
-    /// WShopMain's shop-version and memo rules, which need no mall.
+    /// WShopMain's shop-version and memo rules, and its menu hits on the web site.
     /// </summary>
     public class WShopMainTests
     {
@@ -55,6 +57,20 @@ namespace PubWShopFunc.Tests
             string memo = WShopMain.SplitMemo("少辣||系统1");
 
             Assert.Equal("少辣" + System.Environment.NewLine, memo);
+        }
+
+        [Fact]
+        public void UpdateMenuHitCount_CountsTheMenuOnTheWebSite()
+        {
+            WShopMain.UpdateMenuHitCount("http://store.example", Config.V007);
+
+            Assert.Equal(1, (int)MallStandIn.State()["menuhits"].Single(h => (string)h["menuId"] == "V007")["count"]);
+        }
+
+        [Fact]
+        public void UpdateMenuHitCount_TransportErrorsReachTheCaller()
+        {
+            Assert.Throws<WebException>(() => WShopMain.UpdateMenuHitCount("http://store.example:1", Config.V006));
         }
     }
 }
