@@ -26,16 +26,15 @@ cert-sync --quiet --user "$run/ca.pem"
 
 gcc -shared -fPIC -O2 -o "$run/libkernel32.so" "$here/kernel32.c"
 
-if [ -f "$run/mall.pid" ]; then
-    kill "$(cat "$run/mall.pid")" 2>/dev/null || true
+# A restart stops whichever checkout's mall stand-in holds the ports.
+if pkill -f "stubs/.run/mall/Mall.dll"; then
     sleep 1
 fi
 dotnet build "$here/Mall/Mall.csproj" -c Release -nologo -v q -o "$run/mall" > "$run/build.log" || { cat "$run/build.log"; exit 1; }
 setsid dotnet "$run/mall/Mall.dll" --cert "$run/server.pfx" > "$run/mall.log" 2>&1 < /dev/null &
-echo $! > "$run/mall.pid"
 for _ in $(seq 1 60); do
     if curl -sf --cacert "$run/ca.pem" https://store-v3.example/_stub/state > /dev/null; then
-        echo "mall stand-in: up (pid $(cat "$run/mall.pid"))"
+        echo "mall stand-in: up"
         exit 0
     fi
     sleep 0.5
