@@ -44,6 +44,18 @@ static string Route(MallState state, MallCall call)
     {
         return Api25.MenuHit(state, call);
     }
+    if (path.StartsWith("/o2o/"))
+    {
+        return ApiV3.O2O(state, call, path);
+    }
+    if (path.EndsWith("/payreward/addlotterytime") || path.EndsWith("/payreward/addtimes"))
+    {
+        return ApiV3.Lottery(state, call, path.EndsWith("/addtimes"));
+    }
+    if (path.EndsWith("/offline/order/refundordernet"))
+    {
+        return ApiV3.Refund(state, call);
+    }
     if (path == "/_stub/state")
     {
         return state.Dump();
