@@ -13,7 +13,8 @@ hosts="store.example store-v3.example wxd.example test-store.example test-store-
 grep -q "self-service.example" /etc/hosts || echo "127.0.0.1 $hosts" >> /etc/hosts
 
 if [ ! -f "$run/server.pfx" ]; then
-    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=Mall stand-in CA" \
+    # Mono's TLS finds a CA by its name, so each CA made here gets a name of its own.
+    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=Mall stand-in CA $(date +%s%N)" \
         -keyout "$run/ca.key" -out "$run/ca.pem" 2>/dev/null
     openssl req -newkey rsa:2048 -nodes -subj "/CN=store.example" \
         -keyout "$run/server.key" -out "$run/server.csr" 2>/dev/null
