@@ -52,7 +52,7 @@ namespace PubWShopFunc
                 this.slDeliveryType.Text = "配送方式：";
             }
             //初始化显示信息
-            this.labOrder.Text = string.Format("订单编号：{0} ", this.orderParam.orderno);
+            this.labOrder.Text = string.Format("订单编号：{0} ", this.orderParam?.orderno);
 
             // 显示等待框并初始化下拉列表
             using (FrmWaitingBox box = new FrmWaitingBox(new EventHandler<EventArgs>(this.InitDropItems), "正在初始化下拉列表，请稍后......"))
@@ -226,17 +226,22 @@ namespace PubWShopFunc
         /// <param name="e"></param>
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // Without an order there is nothing to save.
+            if (this.orderParam == null)
+            {
+                return;
+            }
             //设置配送方式
             this.orderParam.delivery_type = this.radDeliveryType1.Checked ? 1 : 2;
             //设置快递公司
             if (this.orderParam.delivery_type == 1)
             {
-                // SelectedValue becomes null unless it holds a long. A null compares false with <=
-                // 0, so only a non-positive id stops the save below.
+                // SelectedValue becomes null unless it holds a long. No company, like a
+                // non-positive id, stops the save below.
                 this.orderParam.express_company = this.cboBoxDeliveryType1.SelectedValue as long?;
                 // The company name is taken from the visible combo text, not from the bound list.
                 this.orderParam.other_express_company_name = this.cboBoxDeliveryType1.Text.Trim();
-                if (this.orderParam.express_company <= 0)
+                if ((this.orderParam.express_company ?? 0) <= 0)
                 {
                     MessageBox.Show("没有选择快递公司,请选择快递公司后配送。", this._appTitle);
                     return;
@@ -257,7 +262,7 @@ namespace PubWShopFunc
                         this.orderParam.delivery_tel = dataStaff.First(s => s.id == this.orderParam.delivery_man).staff_tel;
                     }
                 }
-                if (this.orderParam.delivery_man <= 0)
+                if ((this.orderParam.delivery_man ?? 0) <= 0)
                 {
                     MessageBox.Show("没有选择配送员,请选择配送员后配送。", this._appTitle);
                     return;
@@ -567,7 +572,7 @@ namespace PubWShopFunc
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // btnOK
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOK.Location = new System.Drawing.Point(371, 212);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(81, 44);

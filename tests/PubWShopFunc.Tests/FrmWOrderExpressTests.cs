@@ -18,7 +18,7 @@ namespace PubWShopFunc.Tests
         [Obsolete("Drives FrmWOrderExpress, which the library marks obsolete.")]
         public void ConfirmSavesTheChosenCourierAndTrackingNumber()
         {
-            var saved = RunDialog("W1004", form =>
+            var saved = RunDialog(Order("W1004"), form =>
             {
                 Press(form, Keys.F2);
                 Field<ComboBox>(form, "cboBoxDeliveryType1").SelectedIndex = 1;
@@ -41,7 +41,7 @@ namespace PubWShopFunc.Tests
         [Obsolete("Drives FrmWOrderExpress, which the library marks obsolete.")]
         public void StaffChoiceCarriesTheStaffNameAndPhone()
         {
-            var saved = RunDialog("W1005", form =>
+            var saved = RunDialog(Order("W1005"), form =>
             {
                 Press(form, Keys.F3);
                 Field<ComboBox>(form, "cboBoxDeliveryType2").SelectedIndex = 1;
@@ -54,30 +54,82 @@ namespace PubWShopFunc.Tests
             Assert.Equal("13900000002", saved.delivery_tel);
         }
 
+        [Fact]
+        [Obsolete("Drives FrmWOrderExpress, which the library marks obsolete.")]
+        public void ConfirmWithNoCourierOrStaffChosenSavesNothingAndStaysOpen()
+        {
+            var order = Order("W1006");
+            var open = false;
+            var saved = RunDialog(order, form =>
+            {
+                Field<ComboBox>(form, "cboBoxDeliveryType1").SelectedIndex = -1;
+                Field<Button>(form, "btnOK").PerformClick();
+                Press(form, Keys.F3);
+                Field<ComboBox>(form, "cboBoxDeliveryType2").SelectedIndex = -1;
+                Field<Button>(form, "btnOK").PerformClick();
+                open = form.DialogResult == DialogResult.None;
+                Press(form, Keys.Escape);
+            });
+
+            Assert.True(open);
+            Assert.Null(saved);
+            Assert.Equal(0, order.isotherexpress);
+        }
+
+        [Fact]
+        [Obsolete("Drives FrmWOrderExpress, which the library marks obsolete.")]
+        public void WithoutAnOrderTheDialogOpensAndSavesNothing()
+        {
+            var saved = RunDialog(null, form =>
+            {
+                Press(form, Keys.Enter);
+                Press(form, Keys.Escape);
+            });
+
+            Assert.Null(saved);
+        }
+
+        private static UpdateOrderDeliverRequest Order(string orderno)
+        {
+            return new UpdateOrderDeliverRequest(Shop) { orderno = orderno };
+        }
+
         /// <summary>
-        /// Shows the dialog for the order as a POS does, runs the steps once it is shown, and gives
-        /// the request that EventUpdateOrderDeliver raised (null if none).
+        /// Shows the dialog for the order as a POS does, runs the steps once it is shown, closes
+        /// each message box as a user would, and gives the request that EventUpdateOrderDeliver
+        /// raised (null if none).
         /// </summary>
         [Obsolete("Drives FrmWOrderExpress, which the library marks obsolete.")]
-        private static UpdateOrderDeliverRequest RunDialog(string orderno, Action<Form> steps)
+        private static UpdateOrderDeliverRequest RunDialog(UpdateOrderDeliverRequest order, Action<Form> steps)
         {
             UpdateOrderDeliverRequest saved = null;
             Exception failure = null;
             var ui = new Thread(() =>
             {
+                ThreadExceptionEventHandler record = (sender, e) => failure = e.Exception;
+                Application.ThreadException += record;
                 try
                 {
-                    var order = new UpdateOrderDeliverRequest(Shop) { orderno = orderno };
                     using (var form = new FrmWOrderExpress("POS", new WShopRequest(Shop, null), order))
+                    using (var boxes = new System.Windows.Forms.Timer { Interval = 200 })
                     {
+                        boxes.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.Close());
                         form.EventUpdateOrderDeliver += request => saved = request;
-                        form.Shown += (sender, e) => form.BeginInvoke(new Action(() => steps(form)));
+                        form.Shown += (sender, e) =>
+                        {
+                            boxes.Start();
+                            form.BeginInvoke(new Action(() => steps(form)));
+                        };
                         form.ShowDialog();
                     }
                 }
                 catch (Exception e)
                 {
                     failure = e;
+                }
+                finally
+                {
+                    Application.ThreadException -= record;
                 }
             });
             ui.SetApartmentState(ApartmentState.STA);
