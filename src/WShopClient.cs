@@ -201,6 +201,10 @@ namespace PubWShopFunc
             {
                 result.message = string.Format("使用优惠券时错误，线上调用失败！{0}", msgstr);
             }
+            else if (useDisVoucher == null)
+            {
+                result.message = "使用优惠券时错误，线上调用失败！";
+            }
             else if (!useDisVoucher.success)
             {
                 result.message = useDisVoucher.message;
@@ -246,6 +250,10 @@ namespace PubWShopFunc
             if (!WShopMain.CommonRequest(request, out refundDisVoucher, out msgstr))
             {
                 result.message = msgstr;
+            }
+            else if (refundDisVoucher == null)
+            {
+                result.message = "退优惠券到线上时错误，线上调用失败!";
             }
             else if (refundDisVoucher.success)
             {
@@ -436,11 +444,11 @@ namespace PubWShopFunc
             {
                 // The reply is read as plain text rather than parsed as JSON. The part before the
                 // first comma holds the error code, taken from after its colon. For a reply like
-                // {"errcode":0,"errmsg":"ok"} the first part is {"errcode":0 and the code is 0.
-                // The reply must contain a comma and a whole number at that spot, or Remove or
-                // ToInt32 throws.
+                // {"errcode":0,"errmsg":"ok"} the first part is {"errcode":0 and the code is 0. A
+                // reply with no comma is one part, its closing brace dropped. The code must be a
+                // whole number, or ToInt32 throws.
                 var _firstIndex = data.IndexOf(",");
-                var _strSubOne = data.Remove(_firstIndex);
+                var _strSubOne = _firstIndex < 0 ? data.TrimEnd('}') : data.Remove(_firstIndex);
                 int _errcode=Convert.ToInt32(_strSubOne.Substring(_strSubOne.IndexOf(":") + 1));
 
                 if (_errcode == 0)
@@ -451,11 +459,11 @@ namespace PubWShopFunc
                 else
                 {
                     // On a nonzero code, the message is the text after the last colon before the
-                    // second comma, with quotes removed. For {"errcode":40001,"errmsg":"bad
-                    // sign","x":1} this gives bad sign. A reply without a second comma throws
-                    // here. A message that itself contains a comma or colon comes out cut short.
+                    // second comma, or the closing brace, with quotes removed. For
+                    // {"errcode":40001,"errmsg":"bad sign"} this gives bad sign. A message that
+                    // itself contains a comma or colon comes out cut short.
                     var _secondIndex = data.IndexOf(",", _firstIndex + 1);
-                    var _errmsg = data.Remove(_secondIndex);
+                    var _errmsg = _secondIndex < 0 ? data.TrimEnd('}') : data.Remove(_secondIndex);
                     var _errmsgRes = _errmsg.Substring(_errmsg.LastIndexOf(":") + 1).Replace("\"",string.Empty);
                     msgstr = "上传抽奖次数失败：" + _errmsgRes;
 

@@ -223,16 +223,16 @@ namespace Mall
             string[] f = MallCrypto.DesDecrypt(c.Body.Trim(), st.EncryptKeyT)?.Split('\n');
             if (f == null || f.Length != 6 || !int.TryParse(f[5], out int num))
             {
-                return Json(new { errcode = 40001, errmsg = "invalid cipher text", shopid = c["shopid"] });
+                return Json(new { errcode = 40001, errmsg = "invalid cipher text" });
             }
             JsonObject member = st.Find("members", m => Str(m, "shopid") == f[0] && Str(m, "openid") == f[2]);
             if (member == null)
             {
-                return Json(new { errcode = 40003, errmsg = "invalid openid", shopid = f[0] });
+                return Json(new { errcode = 40003, errmsg = "invalid openid" });
             }
             if (num <= 0)
             {
-                return Json(new { errcode = 40004, errmsg = "invalid num", shopid = f[0] });
+                return Json(new { errcode = 40004, errmsg = "invalid num" });
             }
             st.List("awardexchanges").Add(new JsonObject { ["shopid"] = f[0], ["openid"] = f[2], ["id"] = f[3], ["awardid"] = f[4], ["num"] = num });
             return Json(new { errcode = 0, errmsg = "ok" });

@@ -165,6 +165,31 @@ namespace PubWShopFunc.Tests
         }
 
         [Fact]
+        public void UpdateAwardVipNum_AReplyOfOnlyAnErrcodeFails()
+        {
+            using (var mall = new FixedReplyServer("{\"errcode\":40001}"))
+            {
+                var result = client.UpdateAwardVipNum(new UpdateAwardVipNumRequest(Shop) { openid = "o1001", id = 5, awardid = 7, num = 1, shopurl = mall.Url });
+
+                Assert.False(result.success);
+                Assert.Equal("上传抽奖次数失败：40001", result.message);
+            }
+        }
+
+        [Fact]
+        public void DouyinVerifyAndCancel_AReplyThatReadsAsNothingFails()
+        {
+            using (var mall = new FixedReplyServer("系统繁忙"))
+            {
+                var use = client.UseDiscountVoucherInfoDY(new UseDiscountVoucherInfoDYRequest(Shop) { code = "DY3", verify_token = "T1", shopurl = mall.Url });
+                var refund = client.RefundDiscountVoucherDY(new RefundDiscountVoucherDYRequest(Shop) { verify_id = "VF2", certificate_id = "CERT2", shopurl = mall.Url });
+
+                Assert.False(use.success);
+                Assert.False(refund.success);
+            }
+        }
+
+        [Fact]
         public void UpdateGiftOrderDeliverStatus_SetsTheDeliveryStatus()
         {
             var result = client.UpdateGiftOrderDeliverStatus(new UpdateGiftOrderDeliverStatusRequest(Shop) { orderno = "G3", deliverStatus = "2" });
