@@ -60,13 +60,13 @@ namespace PubWShopFunc.V3
         }
 
         /// <summary>
-        /// Reads the token from the process-wide HttpRuntime cache under one fixed key, so all
-        /// client instances in the process share it whatever their shop id. requestToken forces a
-        /// fresh fetch even when a token is cached.
+        /// Reads the token from the process-wide HttpRuntime cache under a key for this client's
+        /// shop id, so client instances of one shop share it. requestToken forces a fresh fetch
+        /// even when a token is cached.
         /// </summary>
         private string RequestAccessToken(bool requestToken, out string err)
         {
-            string key = "access_token";
+            string key = "access_token_" + _shopid;
             string access_token = string.Empty;
             err = string.Empty;
             access_token = HttpRuntime.Cache.Get(key) as string;

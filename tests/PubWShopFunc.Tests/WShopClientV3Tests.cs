@@ -9,7 +9,7 @@ namespace PubWShopFunc.Tests
 {
     /// <summary>
     /// The 3.0 mall jobs through WShopClientV3 against the mall stand-in. The access token is
-    /// cached process-wide, so all of them are in this one class.
+    /// cached process-wide for each shop, so all of them are in this one class.
     /// </summary>
     public class WShopClientV3Tests
     {
@@ -39,13 +39,26 @@ namespace PubWShopFunc.Tests
         [Fact]
         public void ExpiredTokenIsFetchedAgainOnce()
         {
-            HttpRuntime.Cache.Remove("access_token");
-            HttpRuntime.Cache.Insert("access_token", "stale-token");
+            HttpRuntime.Cache.Remove("access_token_" + Shop);
+            HttpRuntime.Cache.Insert("access_token_" + Shop, "stale-token");
 
             var result = client.GetAppId(new GetAppIdRequest());
 
             Assert.True(result.success, result.message);
-            Assert.NotEqual("stale-token", HttpRuntime.Cache.Get("access_token"));
+            Assert.NotEqual("stale-token", HttpRuntime.Cache.Get("access_token_" + Shop));
+        }
+
+        [Fact]
+        public void EachShopCallsWithItsOwnToken()
+        {
+            var other = new WShopClientV3("88001", "k88001-012345678", "o88001-987654321");
+
+            var mine = client.GetAppId(new GetAppIdRequest());
+            var theirs = other.GetAppId(new GetAppIdRequest());
+
+            Assert.Equal("wx5001app", mine.data.Single().appid);
+            Assert.True(theirs.success, theirs.message);
+            Assert.Empty(theirs.data);
         }
 
         [Fact]
