@@ -9,8 +9,7 @@ namespace Mall
     public class MallState
     {
         /// <summary>
-        /// The library strips every backslash from a reply before it parses it, so nothing that
-        /// JSON need not escape is escaped.
+        /// Replies are UTF-8, so nothing that JSON need not escape is escaped.
         /// </summary>
         public static readonly JsonSerializerOptions Wire = new JsonSerializerOptions
         {

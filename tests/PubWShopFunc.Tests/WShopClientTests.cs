@@ -206,6 +206,7 @@ namespace PubWShopFunc.Tests
             Assert.True(result.success, result.message);
             var order = result.data.Single();
             Assert.Equal("G1", order.giftOrderMaster.order_no);
+            Assert.Equal("中山路1号\n3单元", order.giftOrderMaster.address);
             Assert.Equal("保温杯", order.giftOrderDetail.Single().gift_name);
         }
 
