@@ -14,7 +14,7 @@ namespace PubWShopFunc
             // Replaces the type chosen by shop version, so every version, V25 included, sends
             // "1234".
             type = "1234";
-            code = string.Format("{0:D5}", new Random(9999).Next());
+            code = string.Format("{0:D5}", new Random().Next());
         }
 
         /// <summary>

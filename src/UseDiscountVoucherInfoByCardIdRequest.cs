@@ -15,7 +15,7 @@ namespace PubWShopFunc
         public UseDiscountVoucherInfoByCardIdRequest(string shopid)
             : base(shopid, "usediscountvoucherbyId")
         {
-            code = string.Format("{0:D5}", new Random(9999).Next());
+            code = string.Format("{0:D5}", new Random().Next());
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace PubWShopFunc
         {
             if (string.IsNullOrEmpty(code))
             {
-                code = string.Format("{0:D5}", new Random(9999).Next());
+                code = string.Format("{0:D5}", new Random().Next());
             }
         }
 
