@@ -32,9 +32,9 @@ namespace PubWShopFunc
         {
             byte[] bytes = Encoding.UTF8.GetBytes(this.shopid);
             string source = Convert.ToBase64String(bytes);
-            string str2 = EncryptHelper.EncodeAES(source, this.secretkey, this.secretoffset);
-            string str3 = EncryptHelper.GetMD5(string.Format("shopid={0}", str2), Encoding.UTF8.BodyName);
-            return JsonConvert.SerializeObject(new { key = source, sign = str3 });
+            string encrypted = EncryptHelper.EncodeAES(source, this.secretkey, this.secretoffset);
+            string sign = EncryptHelper.GetMD5(string.Format("shopid={0}", encrypted), Encoding.UTF8.BodyName);
+            return JsonConvert.SerializeObject(new { key = source, sign = sign });
         }
     }
 }
