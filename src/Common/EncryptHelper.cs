@@ -122,14 +122,14 @@ namespace PubWShopFunc.Common
             rijAlg.KeySize = 128;
             rijAlg.BlockSize = 128;
 
-            byte[] toEncryptArray = Convert.FromBase64String(text);
+            byte[] toDecryptArray = Convert.FromBase64String(text);
             byte[] _key = Encoding.UTF8.GetBytes(key);
             rijAlg.Key = _key;
             rijAlg.IV = Encoding.UTF8.GetBytes(iv);
             
             //解密得到明文
-            ICryptoTransform encryptor = rijAlg.CreateDecryptor();
-            byte[] resultArray = encryptor.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            ICryptoTransform decryptor = rijAlg.CreateDecryptor();
+            byte[] resultArray = decryptor.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
             return Encoding.UTF8.GetString(resultArray);
         }
 
@@ -181,19 +181,19 @@ namespace PubWShopFunc.Common
         {
             string retStr;
             System.Security.Cryptography.MD5CryptoServiceProvider m5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            byte[] inputBye;
+            byte[] inputBytes;
 
             try
             {
-                inputBye = System.Text.Encoding.GetEncoding(charset).GetBytes(encypStr);
+                inputBytes = System.Text.Encoding.GetEncoding(charset).GetBytes(encypStr);
             }
             catch (System.Exception)
             {
-                inputBye = System.Text.Encoding.GetEncoding("GB2312").GetBytes(encypStr);
+                inputBytes = System.Text.Encoding.GetEncoding("GB2312").GetBytes(encypStr);
             }
 
-            byte[] outputBye = m5.ComputeHash(inputBye);
-            retStr = System.BitConverter.ToString(outputBye);
+            byte[] outputBytes = m5.ComputeHash(inputBytes);
+            retStr = System.BitConverter.ToString(outputBytes);
             retStr = retStr.Replace("-", "").ToUpper();
 
             return retStr;
