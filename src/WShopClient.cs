@@ -448,8 +448,8 @@ namespace PubWShopFunc
                 // reply with no comma is one part, its closing brace dropped. The code must be a
                 // whole number, or ToInt32 throws.
                 var _firstIndex = data.IndexOf(",");
-                var _strSubOne = _firstIndex < 0 ? data.TrimEnd('}') : data.Remove(_firstIndex);
-                int _errcode=Convert.ToInt32(_strSubOne.Substring(_strSubOne.IndexOf(":") + 1));
+                var _errcodePart = _firstIndex < 0 ? data.TrimEnd('}') : data.Remove(_firstIndex);
+                int _errcode=Convert.ToInt32(_errcodePart.Substring(_errcodePart.IndexOf(":") + 1));
 
                 if (_errcode == 0)
                 {
@@ -463,8 +463,8 @@ namespace PubWShopFunc
                     // {"errcode":40001,"errmsg":"bad sign"} this gives bad sign. A message that
                     // itself contains a comma or colon comes out cut short.
                     var _secondIndex = data.IndexOf(",", _firstIndex + 1);
-                    var _errmsg = _secondIndex < 0 ? data.TrimEnd('}') : data.Remove(_secondIndex);
-                    var _errmsgRes = _errmsg.Substring(_errmsg.LastIndexOf(":") + 1).Replace("\"",string.Empty);
+                    var _errmsgPart = _secondIndex < 0 ? data.TrimEnd('}') : data.Remove(_secondIndex);
+                    var _errmsgRes = _errmsgPart.Substring(_errmsgPart.LastIndexOf(":") + 1).Replace("\"",string.Empty);
                     msgstr = "上传抽奖次数失败：" + _errmsgRes;
 
                     result.success = false;
@@ -518,7 +518,7 @@ namespace PubWShopFunc
                 if (updOrderStatus != null)
                 {
                     result.message = updOrderStatus.errorMessage + msgstr;
-                    result.success = updOrderStatus.errorCode.Equals("0000") ? true : false;
+                    result.success = updOrderStatus.errorCode.Equals("0000");
                 }
             }
             else
@@ -570,7 +570,7 @@ namespace PubWShopFunc
                 if (orderInfo != null)
                 {
                     result.message = orderInfo.errorMessage + msgstr;
-                    result.success = orderInfo.errorCode.Equals("0000") ? true : false; ;
+                    result.success = orderInfo.errorCode.Equals("0000");
                     result.data = orderInfo.data;
                 }
             }
@@ -616,7 +616,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -703,7 +703,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -742,7 +742,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -770,7 +770,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -800,7 +800,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -831,7 +831,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -857,7 +857,7 @@ namespace PubWShopFunc
                 if (resp != null)
                 {
                     result.message = resp.errorMessage + msgstr;
-                    result.success = resp.errorCode.Equals("0000") ? true : false;
+                    result.success = resp.errorCode.Equals("0000");
                     result.data = resp.data;
                 }
             }
@@ -959,8 +959,7 @@ namespace PubWShopFunc
             }
             if (message.Length > 0)
             {
-                // Joining a single string returns that string unchanged.
-                result.message = string.Join("", new string[] { message.ToString() });
+                result.message = message.ToString();
             }
 
             return result;
