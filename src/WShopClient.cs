@@ -880,7 +880,7 @@ namespace PubWShopFunc
             string msgstr = string.Empty;
             // This endpoint takes a JSON body, so the content type is set before sending. Note
             // that this changes the caller's request object.
-            request.ContentType = "application/json";
+            request.ContentType = Common.HttpHelper.CONTENT_TYPE_JSON;
             if (WShopMain.CommonRequest(request, out result, out msgstr))
             {
                 if (result != null)
@@ -935,7 +935,7 @@ namespace PubWShopFunc
             var resp = new SynchroBranchSimpleResult();
             string msgstr = string.Empty;
             // This endpoint also takes a JSON body, and the caller's request object is changed.
-            request.ContentType = "application/json";
+            request.ContentType = Common.HttpHelper.CONTENT_TYPE_JSON;
             if (WShopMain.CommonRequest(request, out resp, out msgstr))
             {
                 if (resp != null && !string.IsNullOrWhiteSpace(resp.code))

@@ -205,7 +205,7 @@ namespace PubWShopFunc.V3
             }
             string err = string.Empty;
             // The GET method is forced here whatever the caller set.
-            request.Method = "GET";
+            request.Method = Common.HttpHelper.METHOD_GET;
             List<OnlineCertInfoDto> onlininfo = new List<OnlineCertInfoDto>();
             var isTrue = CommonRequest<List<OnlineCertInfoDto>>(request, out onlininfo,out err);
             if(!isTrue)
@@ -299,7 +299,7 @@ namespace PubWShopFunc.V3
         {
             WShopResultDTO<List<AppIdDto>> result = new WShopResultDTO<List<AppIdDto>>();
             string err = string.Empty;
-            request.Method = "GET";
+            request.Method = Common.HttpHelper.METHOD_GET;
             List<AppIdDto> list = new List<AppIdDto>();
             var isTrue = CommonRequest<List<AppIdDto>>(request, out list,out err);
             if (!isTrue)

@@ -12,7 +12,7 @@ namespace PubWShopFunc.V3.Dto
         public O2ORequest(string service)
         {
             this.operation = service;
-            this.ContentType = "application/json";
+            this.ContentType = Common.HttpHelper.CONTENT_TYPE_JSON;
         }
         
 

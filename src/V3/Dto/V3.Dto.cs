@@ -48,7 +48,7 @@ namespace PubWShopFunc.V3.Dto
         /// </summary>
         public UpdateCardTypeNameRequest() : base("/o2o/open/api/services/app/MemberOnLine/UpdateCardTypeName")
         {
-            Method = "POST";
+            Method = Common.HttpHelper.METHOD_POST;
         }
 
         public string openid { get; set; }
@@ -112,7 +112,7 @@ namespace PubWShopFunc.V3.Dto
     {
         public ManageVipPlusRequest() : base("/o2o/open/api/services/app/MemberOnLine/ManageVipPlus")
         {
-            Method = "POST";
+            Method = Common.HttpHelper.METHOD_POST;
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace PubWShopFunc.V3.Dto
     {
         public GetPayCodeInfoRequest() : base("/o2o/open/api/services/app/member/getpaycodeinfo")
         {
-            Method = "GET";
+            Method = Common.HttpHelper.METHOD_GET;
         }
         public string code { get; set; }
         /// <summary>
@@ -274,7 +274,7 @@ namespace PubWShopFunc.V3.Dto
     {
         public MemberGetAddressRequest() : base("/o2o/open/api/services/app/member/GetAddress")
         {
-            Method = "GET";
+            Method = Common.HttpHelper.METHOD_GET;
         }
         /// <summary>
         /// 会员号
