@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using PubWShopFunc;
 using PubWShopFunc.V3.Dto;
 using Newtonsoft.Json;
-using PubWShopFunc.V3;
 
 namespace PubWShopFunc.V3
 {
@@ -67,23 +65,22 @@ namespace PubWShopFunc.V3
         private string RequestAccessToken(bool requestToken, out string err)
         {
             string key = "access_token_" + _shopid;
-            string access_token = string.Empty;
             err = string.Empty;
-            access_token = HttpRuntime.Cache.Get(key) as string;
+            string access_token = HttpRuntime.Cache.Get(key) as string;
             if (access_token == null || requestToken)
             {
                 GetAccessTokenRequest getAccessTokenRequest = new GetAccessTokenRequest();
                 getAccessTokenRequest.shopid = _shopid;
-                var respones = GetAccessToken(getAccessTokenRequest);
-                if (respones != null)
+                var response = GetAccessToken(getAccessTokenRequest);
+                if (response != null)
                 {
-                    if (respones.success)
+                    if (response.success)
                     {
-                        access_token = respones.data;
+                        access_token = response.data;
                     }
                     else
                     {
-                        err=respones.message;
+                        err=response.message;
                     }
                 }
                 // A failed fetch leaves any cached token in place; only a non-empty token replaces
@@ -206,8 +203,8 @@ namespace PubWShopFunc.V3
             string err = string.Empty;
             // The GET method is forced here whatever the caller set.
             request.Method = Common.HttpHelper.METHOD_GET;
-            List<OnlineCertInfoDto> onlininfo = new List<OnlineCertInfoDto>();
-            var isTrue = CommonRequest<List<OnlineCertInfoDto>>(request, out onlininfo,out err);
+            List<OnlineCertInfoDto> onlineInfo = new List<OnlineCertInfoDto>();
+            var isTrue = CommonRequest<List<OnlineCertInfoDto>>(request, out onlineInfo,out err);
             if(!isTrue)
             {
                 result.message = string.Format("获取优惠券信息失败，请重试！{0}",err);
@@ -216,7 +213,7 @@ namespace PubWShopFunc.V3
             else
             {
                 result.success = true;
-                result.data = onlininfo;
+                result.data = onlineInfo;
             }
             return result;
         }
