@@ -253,7 +253,7 @@ namespace PubWShopFunc
                 this.orderParam.delivery_man = this.cboBoxDeliveryType2.SelectedValue as long?;                
                 // Name and phone are copied from the cached staff list. If the id is not found
                 // there, the previous values stay on orderParam.
-                var dataStaff= (this.cboBoxDeliveryType2.Tag as List<DeliveryStaffDTO>);
+                var dataStaff = this.cboBoxDeliveryType2.Tag as List<DeliveryStaffDTO>;
                 if (dataStaff != null)
                 {
                     if (dataStaff.Any(s => s.id == this.orderParam.delivery_man))
@@ -314,8 +314,7 @@ namespace PubWShopFunc
                 this.cboBoxDeliveryType1.Visible = true;
                 this.cboBoxDeliveryType2.Visible = false;
                 //判断是否有快递公司
-                List<ExpressCompany> lstExpress = new List<ExpressCompany>();
-                lstExpress =this.cboBoxDeliveryType1.Tag as List<ExpressCompany>;
+                List<ExpressCompany> lstExpress = this.cboBoxDeliveryType1.Tag as List<ExpressCompany>;
                 if (lstExpress == null || lstExpress.Count == 0)
                 {
                     MessageBox.Show("快递公司信息为空,请在微商城增加快递公司信息。", this._appTitle);
@@ -328,8 +327,7 @@ namespace PubWShopFunc
                 this.cboBoxDeliveryType1.Visible = false;
                 this.cboBoxDeliveryType2.Visible = true;
                 //判断是否有配送员
-                List<DeliveryStaffDTO> lstStaff = new List<DeliveryStaffDTO>();
-                lstStaff = this.cboBoxDeliveryType2.Tag as List<DeliveryStaffDTO>;
+                List<DeliveryStaffDTO> lstStaff = this.cboBoxDeliveryType2.Tag as List<DeliveryStaffDTO>;
                 if (lstStaff == null || lstStaff.Count == 0)
                 {
                     MessageBox.Show("配送员信息为空,请在微商城增加配送员信息。", this._appTitle);
