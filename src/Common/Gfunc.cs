@@ -31,7 +31,7 @@ namespace PubWShopFunc.Common
         public static string GetLocalSysParam(string section, string key, string def, string filePath)
         {
             StringBuilder temp = new StringBuilder(2550);
-            Common.Gfunc.GetPrivateProfileString(section, key, def, temp, 2550, filePath);
+            GetPrivateProfileString(section, key, def, temp, 2550, filePath);
             return temp.ToString();
         }
 
@@ -46,7 +46,7 @@ namespace PubWShopFunc.Common
                 string configFile = GetConfigFile();
                 if (!string.IsNullOrEmpty(configFile))
                 {
-                    v = Common.Gfunc.GetLocalSysParam("pos", "wxsf_write_log", "0|0", configFile);
+                    v = GetLocalSysParam("pos", "wxsf_write_log", "0|0", configFile);
                 }
                 return v;
             }
@@ -59,7 +59,7 @@ namespace PubWShopFunc.Common
                 string configFile = GetConfigFile();
                 if (!string.IsNullOrEmpty(configFile))
                 {
-                    v = "1".Equals(Common.Gfunc.GetLocalSysParam("pos", "wxsf_debug", "0", configFile).ToLower());
+                    v = "1".Equals(GetLocalSysParam("pos", "wxsf_debug", "0", configFile).ToLower());
                 }
                 return v;
             }
@@ -88,14 +88,14 @@ namespace PubWShopFunc.Common
         {
             try
             {
-                TimeZoneInfo newTime = TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
-                return TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneInfo.Local, newTime);
+                TimeZoneInfo timeZone = TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
+                return TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneInfo.Local, timeZone);
             }
             catch (TimeZoneNotFoundException ex)
             {
                 StringBuilder sb = new StringBuilder();
-                ReadOnlyCollection<TimeZoneInfo> tzc= TimeZoneInfo.GetSystemTimeZones();
-                foreach (TimeZoneInfo item in tzc)
+                ReadOnlyCollection<TimeZoneInfo> timeZones = TimeZoneInfo.GetSystemTimeZones();
+                foreach (TimeZoneInfo item in timeZones)
                 {
                     sb.AppendLine(item.Id);
                 }
